@@ -886,14 +886,14 @@ public class VehicalSelection : MonoBehaviour
             buyImage.SetActive(true);
             priceTxt.text = secondSkinPrice.ToString();
             SkinBuyBtn.SetActive(true);
-            skinLock1.SetActive(true);
+            skinLock2.SetActive(true);
            
             Lock.SetActive(true);
         }
         else
         {
             buyImage.SetActive(false);
-            skinLock1.SetActive(false);
+            skinLock2.SetActive(false);
             SkinBuyBtn.SetActive(false);
           
             Lock.SetActive(false);
@@ -929,6 +929,10 @@ public class VehicalSelection : MonoBehaviour
             if (playercoins >= firstSKinPrice)
             {
                 ss = "V" + BusNumber + "L" + 2;
+                playercoins = playercoins - firstSKinPrice;
+                PlayerPrefs.SetInt("PlayerCoins", playercoins);
+                MainUtill.PlayBuySound = true;
+                userCoin.text = playercoins.ToString();
 
                 buyImage.SetActive(false);
                 skinLock1.SetActive(false);
@@ -949,9 +953,13 @@ public class VehicalSelection : MonoBehaviour
             if (playercoins >= secondSkinPrice)
             {
                 ss = "V" + BusNumber + "L" + 3;
+                playercoins = playercoins - secondSkinPrice;
+                PlayerPrefs.SetInt("PlayerCoins", playercoins);
+                MainUtill.PlayBuySound = true;
+                userCoin.text = playercoins.ToString();
 
                 buyImage.SetActive(false);
-                skinLock1.SetActive(false);
+                skinLock2.SetActive(false);
                 SkinBuyBtn.SetActive(false);
                 
                 Lock.SetActive(false);
