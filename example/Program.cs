@@ -1,6 +1,7 @@
 // The start: plays the engine's part. It registers the game's two scenes, loads scene 0, and hands
 // in the player's commands, one a line, from standard input, until it ends or the game quits.
 using System;
+using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
 using System.Linq;
@@ -81,7 +82,7 @@ public static class Program
         return all.FirstOrDefault(g => g.name == name) ?? throw new ArgumentException(name);
     }
 
-    static System.Collections.Generic.IEnumerable<GameObject> Tree(GameObject go)
+    static IEnumerable<GameObject> Tree(GameObject go)
     {
         yield return go;
         for (int i = 0; i < go.transform.childCount; i++)

@@ -53,14 +53,7 @@ namespace UnityEngine
             Engine.Sync(this);
         }
 
-        public T GetComponent<T>() where T : class
-        {
-            foreach (Component c in components)
-            {
-                if (c is T t) return t;
-            }
-            return null;
-        }
+        public T GetComponent<T>() where T : class => components.OfType<T>().FirstOrDefault();
 
         public T[] GetComponents<T>() where T : class => components.OfType<T>().ToArray();
 
