@@ -54,7 +54,8 @@ public static class Scenes
         GameObject black = Img("BlackScreen", null).gameObject;
         GameObject guns = Obj("Guns");
         GameObject[] busues = Enumerable.Range(0, 7).Select(i => Obj("Gun" + i, guns, i == 0)).ToArray();
-        Sprite[] skinSprites = Named<Sprite>(21, i => "Gun" + i / 3 + "Skin" + i % 3);
+        Func<int, string> skinName = i => "Gun" + i / 3 + "Skin" + i % 3;
+        Sprite[] skinSprites = Named<Sprite>(21, skinName);
 
         GameObject menu = Obj("MainMenu");
         var panal = menu.AddComponent<PanalController>();
@@ -88,7 +89,7 @@ public static class Scenes
         vs.Guns = guns;
         vs.Busues = busues;
         vs.weaponMats = Named<Material>(7, i => "Gun" + i);
-        vs.WeaponTexture = Named<Texture>(21, i => "Gun" + i / 3 + "Skin" + i % 3);
+        vs.WeaponTexture = Named<Texture>(21, skinName);
         vs.WeaponImages = skinSprites;
         vs.SpeedArr = new[] { 0.5f, 0.55f, 0.6f, 0.7f, 0.75f, 0.85f, 0.95f };
         vs.ACCArr = new[] { 0.4f, 0.5f, 0.6f, 0.65f, 0.7f, 0.8f, 0.9f };
@@ -129,7 +130,7 @@ public static class Scenes
             Obj("Lock", ls.Buttons[i]);
         }
         ls.LevelNumberTxt = Enumerable.Range(1, 10).Select(i => "Level " + i).ToArray();
-        ls.LevelDescriptionTxt = Enumerable.Range(1, 10).Select(i => i == 1 ? "Land near the enemy base" : "Kill the " + (i + 1) + " enemies of base " + i).ToArray();
+        ls.LevelDescriptionTxt = Enumerable.Range(1, 10).Select(i => i == 1 ? "Land near the enemy base" : "Clear enemy base " + i).ToArray();
         ls.WeaponsSprite = Named<Sprite>(10, i => "Weapon" + i);
         ls.userCoin = Txt("Coins3", levels);
         ls.levelNumberTxt = Txt("LevelNumber", levels);
