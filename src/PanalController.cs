@@ -36,6 +36,10 @@ public class PanalController : MonoBehaviour
        
     }
 
+    public void showbanner()
+    {
+    }
+
     void DisableBlackScreen()
     {
         BlackScreen.SetActive(false);

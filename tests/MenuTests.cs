@@ -112,7 +112,7 @@ public class MenuTests
     [Fact]
     public void Panels_fade_switch_and_show_store_tabs()
     {
-        Game.Start(0);
+        Assert.DoesNotContain("Error", Game.Start(0));
         Game.Do("wait 0.3");
         Assert.False(Game.Obj("Guns").activeSelf);
         Assert.False(Game.Obj("BlackScreen").activeSelf);
