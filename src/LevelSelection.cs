@@ -82,7 +82,7 @@ public class LevelSelection : MonoBehaviour
     {
         Current.SetActive(false);
         BlackScreen.SetActive(true);
-        LeanTween.alpha(BlackScreen.GetComponent<RectTransform>(), 255, 0.25f);
+        LeanTween.alpha(BlackScreen.GetComponent<RectTransform>(), 1, 0.25f);
         Next.SetActive(true);
     }
 
@@ -90,7 +90,7 @@ public class LevelSelection : MonoBehaviour
     {
         Current.SetActive(false);
         BlackScreen.SetActive(true);
-        LeanTween.alpha(BlackScreen.GetComponent<RectTransform>(), 255, 0.25f);
+        LeanTween.alpha(BlackScreen.GetComponent<RectTransform>(), 1, 0.25f);
         Back.SetActive(true);
     }
 
@@ -257,7 +257,7 @@ public class LevelSelection : MonoBehaviour
             levelNumberTxt.text = LevelNumberTxt[11];
             objectiveTxt.text = LevelDescriptionTxt[11];
             weaponImage.sprite = WeaponsSprite[11];
-            Buttons[0].GetComponent<Image>().sprite = selectedLevel;
+            Buttons[11].GetComponent<Image>().sprite = selectedLevel;
             PlayerPrefs.SetInt("MS", 11);
         }
 

@@ -31,8 +31,8 @@ public class MissionManager : TaskManager
             print("Mission Complete");
         }
 
-        // At most one stage advances per frame.
-        if (enimiesKilled == enemiestokill[CurrentMission] && CurrentMission + 1 <= totalMission)
+        // At most one stage advances per frame, and never past the last stage.
+        if (enimiesKilled == enemiestokill[CurrentMission] && CurrentMission + 1 <= totalMission && CurrentMission + 1 < mission.Length)
         {
             CurrentMission = CurrentMission + 1;
             mission[CurrentMission].SetActive(true);

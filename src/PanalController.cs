@@ -73,7 +73,7 @@ public class PanalController : MonoBehaviour
     public void NextPanel()
     {
         BlackScreen.SetActive(true);
-        LeanTween.alpha(BlackScreen.GetComponent<RectTransform>(), 255, 0.25f);
+        LeanTween.alpha(BlackScreen.GetComponent<RectTransform>(), 1, 0.25f);
 
         // Next is shown before Current is hidden 0.1 s later, so there is never a frame with
         // neither panel on screen.
@@ -95,7 +95,7 @@ public class PanalController : MonoBehaviour
         Current.SetActive(false);
         BlackScreen.SetActive(true);
         CallAndroidUtil.GetInstance.CallAndroid("chaping");
-        LeanTween.alpha(BlackScreen.GetComponent<RectTransform>(), 255, 0.25f);
+        LeanTween.alpha(BlackScreen.GetComponent<RectTransform>(), 1, 0.25f);
 
 
         // Current is hidden at once, but Back appears only after 3 s, behind the black screen.

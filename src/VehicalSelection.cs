@@ -171,6 +171,11 @@ public class VehicalSelection : MonoBehaviour
         // "VS" and "GunId" both store the same vehicle index.
         PlayerPrefs.SetInt("VS", BusNumber);
         PlayerPrefs.SetInt("GunId", BusNumber);
+        // A previewed skin that is not owned goes back to the vehicle's first skin.
+        if (skinIndex > 0 && PlayerPrefs.GetInt("V" + BusNumber + "L" + (skinIndex + 1)) == 0)
+        {
+            ResetTextures();
+        }
         AnimatedLoadingScene.SetActive(true);
         CallAndroidUtil.GetInstance.CallAndroid("chaping");
         Current.SetActive(false);
@@ -181,7 +186,7 @@ public class VehicalSelection : MonoBehaviour
     public void NextPanel()
     {
         BlackScreen.SetActive(true);
-        LeanTween.alpha(BlackScreen.GetComponent<RectTransform>(), 255, 0.25f);
+        LeanTween.alpha(BlackScreen.GetComponent<RectTransform>(), 1, 0.25f);
         Next.SetActive(true);
 
     }
@@ -204,7 +209,7 @@ public class VehicalSelection : MonoBehaviour
     public void BackPanel()
     {
         BlackScreen.SetActive(true);
-        LeanTween.alpha(BlackScreen.GetComponent<RectTransform>(), 255, 0.25f);
+        LeanTween.alpha(BlackScreen.GetComponent<RectTransform>(), 1, 0.25f);
         Back.SetActive(true);
         // Clears the black screen after the same 0.25 s used for the fade.
         Invoke("DisableBlackScreen", 0.25f);
@@ -223,6 +228,7 @@ public class VehicalSelection : MonoBehaviour
         {
             UnlockBtn.SetActive(false);
             Lock.SetActive(false);
+            buyImage.SetActive(false);
             ss = "V" + BusNumber + "L" + 2;
             if (PlayerPrefs.GetInt(ss) == 0)
             {
@@ -246,14 +252,15 @@ public class VehicalSelection : MonoBehaviour
         }
         else if (BusNumber == 1)
         {
-            // Moving onto vehicle 0 always clears Lock and UnlockBtn. Its "V0L" key is never read,
-            // so vehicle 0 counts as owned.
+            // Moving onto vehicle 0 always clears Lock, UnlockBtn and buyImage. Its "V0L" key is
+            // never read, so vehicle 0 counts as owned.
             Busues[BusNumber].SetActive(false);
             BusNumber -= 1;
             Busues[BusNumber].SetActive(true);
             ss = "V" + BusNumber + "L";
             Lock.SetActive(false);
             UnlockBtn.SetActive(false);
+            buyImage.SetActive(false);
             priceTxt.text = VehicalPrices[BusNumber].ToString();
 
             ss = "V" + BusNumber + "L" + 2;

@@ -54,6 +54,7 @@ public class gameplaymanager : MonoBehaviour
         CoverShooter.Crosshair.GameComplete = false;
         landingFlag = false;
         missionCompleteFlag = false;
+        missionFailedFlag = false;
         // currentMission indexes both Playerpositions and allMissions, so both arrays need an
         // entry for every mission number.
         currentMission = PlayerPrefs.GetInt("MS");

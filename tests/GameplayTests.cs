@@ -84,19 +84,22 @@ public class GameplayTests
         Assert.True(Game.Shown("FailPanel"));
         Assert.Equal(0, Time.timeScale);
         Assert.False(Game.Shown("Player"));
+        Game.Do("call GameManager OnclickRestart", "wait 7");
+        Assert.False(Game.Shown("FailPanel"));
     }
 
     [Fact]
     public void Kills_show_the_next_stages_and_complete_the_mission()
     {
         Game.Start(1, ("MS", 1));
+        Game.Do("set Mission1 MissionManager totalMission 3");
         Assert.Equal(1, Kills(1, 0));
         Assert.True(Game.Shown("Stage1_1"));
         Assert.False(Game.Shown("Stage1_2"));
         Assert.Equal(2, Kills(1, 1));
         Assert.True(Game.Shown("Stage1_2"));
         Assert.False(gameplaymanager.missionCompleteFlag);
-        Kills(1, 2);
+        Assert.DoesNotContain("Error", Game.Do("call Enemy1_2 OnDead", "wait 0.1"));
         Assert.True(gameplaymanager.missionCompleteFlag);
         Assert.True(Game.Get<MissionManager>("Mission1").missionComplete);
     }

@@ -207,6 +207,7 @@ public class MenuTests
         Assert.Equal(10000, PlayerPrefs.GetInt("PlayerCoins"));
         Assert.Equal("10000", Game.Text("Coins2"));
         Assert.Equal(1, PlayerPrefs.GetInt("V0L3"));
+        Game.Do("call VehicalSelection ClickThirdImage");
         Assert.False(Game.Shown("SkinLock2"));
         Assert.True(Game.Shown("SkinLock1"));
 
@@ -234,7 +235,8 @@ public class MenuTests
     {
         Game.Start(0);
         Game.ToVehicles();
-        Game.Do("call VehicalSelection OnClickRight", "call VehicalSelection OnClickNext");
+        Game.Do("call VehicalSelection OnClickRight", "call VehicalSelection ClickSecondImage", "call VehicalSelection OnClickNext");
+        Assert.Equal("Gun1Skin0", Game.Get<VehicalSelection>("VehicalSelection").weaponMats[1].mainTexture.name);
         Assert.Equal(1, PlayerPrefs.GetInt("VS"));
         Assert.Equal(1, PlayerPrefs.GetInt("GunId"));
         Assert.True(Game.Shown("AnimatedLoadingScene"));

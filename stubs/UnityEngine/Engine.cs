@@ -204,6 +204,8 @@ namespace UnityEngine
             invokes.Add(new Invocation { owner = b, method = m, due = now + time, repeat = repeat });
         }
 
+        internal static void CancelInvoke(MonoBehaviour b, string name) => invokes.RemoveAll(i => i.owner == b && i.method.Name == name);
+
         internal static void StartCoroutine(MonoBehaviour b, IEnumerator body)
         {
             if (!b.gameObject.activeInHierarchy)

@@ -121,6 +121,8 @@ namespace UnityEngine
 
         public void InvokeRepeating(string methodName, float time, float repeatRate) => Engine.AddInvoke(this, methodName, time, repeatRate);
 
+        public void CancelInvoke(string methodName) => Engine.CancelInvoke(this, methodName);
+
         public void StartCoroutine(IEnumerator routine) => Engine.StartCoroutine(this, routine);
 
         public static void print(object message) => Debug.Log(message);
