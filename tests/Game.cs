@@ -18,7 +18,6 @@ static class Game
         PlayerPrefs.DeleteAll();
         foreach (var (key, value) in saved) PlayerPrefs.SetInt(key, value);
         Time.timeScale = 1;
-        gameplaymanager.missionFailedFlag = false;
         MainUtill.PlayBuySound = MainUtill.RefreshAllTxt = false;
         Application.quitRequested = false;
         ControlFreak2.CF2Input.SetAxis("Vertical1", 0);
